@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component has no effect.
+/// </summary>
+public class JumpScriptButton : MonoBehaviour
+{
+    
+    void Start()
+    {
+        
+    }
+    
+    void Update()
+    {
+       
+    }
+}

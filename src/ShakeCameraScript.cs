@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// Shakes the object when triggered. Assumes it sits on the MainCamera, since it reads that
+/// object's position.
+/// </summary>
+public class ShakeCameraScript : MonoBehaviour
+{
+    /// <summary>
+    /// Hides Component.transform with a cached reference.
+    /// </summary>
+    private new Transform transform;
+    private float shakeDuration;
+    private float shakeMagnitude = 0.1f, dampingSpeed = 1f;
+    private Vector3 initialPosition;
+
+    private void Awake()
+    {
+        if (transform == null)
+        {
+            transform = GetComponent(typeof(Transform)) as Transform;
+
+        }
+    }
+
+    private void OnEnable()
+    {
+        
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        if (shakeDuration > 0)
+        {
+            getPos();
+            // Reading the position again each frame lets the offsets build on each other, so the
+            // camera drifts.
+            transform.localPosition = initialPosition + Random.insideUnitSphere * shakeMagnitude;
+
+            shakeDuration -= Time.deltaTime * dampingSpeed;
+        }
+        else
+        {
+            shakeDuration = 0f;
+        }
+    }
+
+    public void TriggerShake()
+    {
+        // With dampingSpeed set to 1, the shake lasts about 0.1 seconds.
+        shakeDuration = 0.1f;
+    }
+
+    void getPos()
+    {
+        initialPosition = GameObject.FindGameObjectWithTag("MainCamera").gameObject.transform.localPosition;
+    }
+
+}
