@@ -22,8 +22,8 @@ public class SceneManagerScript : MonoBehaviour
         {
             Savelevel();
         }
-        // GetString returns an empty string for a missing key, never null, so the null checks here
-        // and below never match.
+        // GetString returns an empty string for a missing key, never null, so the null checks of
+        // levelText.text here and in ContinueGame never match.
         levelText.text = PlayerPrefs.GetString("Level");
         if (levelText.text == null)
             levelText.gameObject.SetActive(false);
@@ -58,14 +58,14 @@ public class SceneManagerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// With a non-null string, LoadLevel always goes to ContinueGame. NewGame calls LoadLevel,
-    /// which returns to it.
+    /// With no saved level, LoadLevel starts a new game; otherwise it goes to ContinueGame.
+    /// NewGame saves "Dungeon_1" before it calls LoadLevel, so it goes on to ContinueGame.
     /// </summary>
     public void LoadLevel()
     {
         SceneToGo = PlayerPrefs.GetString("Level");
         print("Scene Name: " + SceneToGo);
-        if (SceneToGo == null)
+        if (SceneToGo == "")
             NewGame();
         else
             ContinueGame();
