@@ -106,7 +106,7 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         internal bool inScene => !destroyed && !transform.root.gameObject.asset;
-        public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => activeSelf = value;
         public bool CompareTag(string t) => tag == t;

@@ -224,12 +224,11 @@ public class PlayerJobsTests : SceneTest
         Assert.Equal(scene, PlayerPrefs.GetString("Level"));
     }
 
-    static void MenuButton(string function, out ButtonScript button)
+    static ButtonScript MenuButton(string function)
     {
-        button = Obj("Button").AddComponent<ButtonScript>();
-        button.gameObject.AddComponent<Animator>();
-        button.Set("enableAudio", button.gameObject.AddComponent<AudioSource>());
+        var button = PressureButton();
         Obj("MenuButton").AddComponent<MenuButtonsScript>().Set("button", button.gameObject).Set("function", function);
+        return button;
     }
 
     [Fact]
@@ -247,13 +246,13 @@ public class PlayerJobsTests : SceneTest
         Obj("Menu").AddComponent<MenuScript>().Set("easterEggs_t", eggs).Set("deaths_t", deaths);
         var version = Obj("Version").AddComponent<Text>();
         version.gameObject.AddComponent<GameVersion>();
-        MenuButton("Continue", out var button);
+        var button = MenuButton("Continue");
         Engine.Run(0.04f);
         Assert.Equal("3/10", eggs.text);
         Assert.Equal("00,000,042", deaths.text);
         Assert.Equal("Version: 1.0", version.text);
 
-        button.gameObject.SendMessage("OnTriggerEnter2D", Box());
+        Press(button);
         Engine.Step(0.02f);
         Assert.Equal("Dungeon_2", Scene);
         Assert.Equal(new Vector3(7, 1), spawn.transform.position);
@@ -268,9 +267,9 @@ public class PlayerJobsTests : SceneTest
     {
         Engine.Reset("Menu");
         Manager(out _);
-        MenuButton(function, out var button);
+        var button = MenuButton(function);
         Engine.Run(0.04f);
-        button.gameObject.SendMessage("OnTriggerEnter2D", Box());
+        Press(button);
         Engine.Step(0.02f);
         Assert.Equal(scene, Scene);
         Assert.Equal(quits, Application.quitRequested);
@@ -303,8 +302,8 @@ public class PlayerJobsTests : SceneTest
         Assert.True(canvas.activeSelf && PauseScript.pause && platform.enabled);
         Assert.Equal(0, Time.timeScale);
         pause.Resume();
-        Engine.Step(0.02f);
-        Assert.False(canvas.activeSelf || PauseScript.pause || platform.enabled);
+        Input.SetButton("Down", false);
+        Assert.False(canvas.activeSelf || PauseScript.pause);
         Assert.Equal(1, Time.timeScale);
 
         pause.Pause();

@@ -37,6 +37,18 @@ public abstract class SceneTest
         return n;
     }
 
+    protected static ButtonScript PressureButton(bool canPressedLots = true)
+    {
+        var button = Obj("Button").AddComponent<ButtonScript>();
+        button.gameObject.AddComponent<Animator>();
+        button.canPressedLots = canPressedLots;
+        return button.Set("enableAudio", button.gameObject.AddComponent<AudioSource>());
+    }
+
+    /// <summary>Something tagged tag entering (or leaving) the button's trigger.</summary>
+    protected static void Press(ButtonScript button, bool enter = true, string tag = "Untagged") =>
+        button.gameObject.SendMessage(enter ? "OnTriggerEnter2D" : "OnTriggerExit2D", Box("Crate", tag));
+
     /// <summary>A camera, a virtual camera and a spawn with the player prefab, as a level has.</summary>
     protected static PlayerSpawnScript Spawn(float x = 0, float y = 0, float timeToSpawn = 1)
     {
