@@ -60,9 +60,10 @@ Engine.Run(0.1f);
 Console.WriteLine($"Landed: on ground {detector.ground}, animation {hero.GetComponent<Animator>().state}, smoke playing {hero.GetComponent<ParticleSystem>().isPlaying}");
 
 Input.SetButton("Right", true);
-Engine.Run(1f);
+while (hero.transform.position.x <= checkPoint.transform.position.x + 2)
+    Engine.Step(0.02f);
 Input.SetButton("Right", false);
-Console.WriteLine($"Held Right for 1 s: player at {hero.transform.position}, animation {hero.GetComponent<Animator>().state}, " +
+Console.WriteLine($"Held Right past the checkpoint: player at {hero.transform.position}, animation {hero.GetComponent<Animator>().state}, " +
     $"spawn moved to {spawn.transform.position}, checkpoint text shown {checkPointText.activeSelf}");
 
 Input.SetButton("Jump", true);

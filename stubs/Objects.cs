@@ -44,7 +44,7 @@ namespace UnityEngine
         static T Copy<T>(T original) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
-            var map = new Dictionary<Object, Object>();
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject clone = CloneTree(source, null, map);
             clone.name = source.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component))

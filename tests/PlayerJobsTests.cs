@@ -398,6 +398,15 @@ public class PlayerJobsTests : SceneTest
         Assert.Equal("Credits", Scene);
     }
 
+    static EndTriggersScript EndSceneTrigger(bool end, out AudioSource music)
+    {
+        var trigger = Obj("Trigger").AddComponent<EndTriggersScript>().Set("end", end);
+        music = Obj("Music").AddComponent<AudioSource>();
+        music.enabled = false;
+        music.transform.SetParent(trigger.transform);
+        return trigger;
+    }
+
     [Fact]
     public void Job9_EndTriggers()
     {
@@ -408,10 +417,7 @@ public class PlayerJobsTests : SceneTest
         Engine.Step(0.02f);
         Assert.Equal("Extra", Scene);
 
-        var trigger = Obj("Trigger").AddComponent<EndTriggersScript>().Set("end", true);
-        var music = Obj("Music").AddComponent<AudioSource>();
-        music.enabled = false;
-        music.transform.SetParent(trigger.transform);
+        var trigger = EndSceneTrigger(true, out var music);
         Engine.Step(0.02f);
         trigger.gameObject.SendMessage("OnTriggerEnter2D", Box("Player", "Player"));
         Assert.True(music.enabled);
@@ -426,10 +432,7 @@ public class PlayerJobsTests : SceneTest
     {
         PlayerPrefs.SetInt("EasterEggs", 9);
         var end = Obj("EndTrigger").AddComponent<EndTriggerScript>();
-        var trigger = Obj("Trigger").AddComponent<EndTriggersScript>();
-        var music = Obj("Music").AddComponent<AudioSource>();
-        music.enabled = false;
-        music.transform.SetParent(trigger.transform);
+        var trigger = EndSceneTrigger(false, out var music);
         Engine.Step(0.02f);
         end.gameObject.SendMessage("OnTriggerEnter2D", Box("Crate"));
         trigger.gameObject.SendMessage("OnTriggerEnter2D", Box("Player", "Player"));
