@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Engine
     {
         const float FixedStep = 0.02f;
-        const double Slack = 1e-4;
+        internal const double Slack = 1e-4;
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -115,7 +115,7 @@ namespace UnityEngine
         static void Each(string message)
         {
             foreach (MonoBehaviour s in Scripts().Where(s => s.started && s.enabled))
-                if (s && s.gameObject.activeInHierarchy)
+                if (s.gameObject.activeInHierarchy)
                     Call(s, message);
         }
 
@@ -179,7 +179,7 @@ namespace UnityEngine
         double resumeAt;
         Coroutine awaited;
 
-        internal bool Ready => Engine.frame >= resumeFrame && Engine.time >= resumeAt - 1e-4 && (awaited is null || awaited.done);
+        internal bool Ready => Engine.frame >= resumeFrame && Engine.time >= resumeAt - Engine.Slack && (awaited is null || awaited.done);
 
         // Runs the routine to its next yield: null or any other value waits a frame,
         // WaitForSeconds waits scaled time, a Coroutine waits for that one to end.
