@@ -19,20 +19,21 @@ public class AcidTrapScript : MonoBehaviour
     private float delay, timeToStart, timeToDisable; 
     void Start()
     {        
-        // The timed cycle runs whether or not a button is assigned.
-        StartCoroutine("StartAuto");//Empezar corutina para que pueda funcionar automático
+        // The timed cycle runs only when no button is assigned.
+        if (!buttonActive)
+            StartCoroutine("StartAuto");//Empezar corutina para que pueda funcionar automático
         // Disable also plays disableAudio, so that sound is heard once at start.
         Disable();//Llimar de inicio la función disable        
     }
 
     void Update()
     {
-        // With a button, its pressed state is read every frame. Releasing stops the effects
-        // without playing disableAudio.
+        // With a button, its pressed state is read every frame; a press turns the acid on once.
+        // Releasing stops the effects without playing disableAudio.
         if (buttonActive)
         {
             enable = buttonActive.GetComponent<ButtonScript>().pressed;
-            if (enable)
+            if (enable && !acidLight.activeSelf)
             {
                 Enable();
             }

@@ -53,7 +53,7 @@ public class ButtonScript : MonoBehaviour
             if (canPressedLots) //Si puede ser pulsado muchas veces
             {
                 pressed = false;//Ponemos el botón en false
-                enableAudio.Play();
+                disableAudio.Play();
             }
         }
     }

@@ -34,6 +34,6 @@ public class FallingGroudnScript : MonoBehaviour
         rb2d.bodyType = RigidbodyType2D.Kinematic;
         rb2d.velocity = Vector3.zero;
         gameObject.transform.rotation = Quaternion.Euler(0, 0, 0);
-        gameObject.transform.position = startPos;
+        gameObject.transform.localPosition = startPos;
     }
 }

@@ -21,12 +21,13 @@ public class JumpPlatformsScript : MonoBehaviour
         {
             player = GameObject.FindGameObjectWithTag("Player");
         }
-        // Down is ignored while PauseScript.pause is set.
+        // Down is ignored while PauseScript.pause is set. While Down is held the position checks
+        // below are skipped, so the player drops through.
         if (CrossPlatformInputManager.GetButton("Down") && !PauseScript.pause)
         {
             DisablePlatform();
         }
-        if (player != null)//Si encontramos al player
+        else if (player != null)//Si encontramos al player
         {
             // The collider turns on above origin + 0.5 and off below the origin. In between, the
             // last state holds. E.g. with the platform at y 0, 0.7 enables, -0.2 disables and 0.3

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Spike trap that cycles on a timer and, when buttonActive is set, also follows that button's
-/// pressed state every frame.
+/// Spike trap that cycles on a timer or, when buttonActive is set, follows that button's pressed
+/// state instead.
 /// </summary>
 public class LargeSpikeTrapScript : MonoBehaviour
 {
@@ -28,20 +28,19 @@ public class LargeSpikeTrapScript : MonoBehaviour
         animator = gameObject.GetComponent<Animator>();
         col = gameObject.GetComponent<BoxCollider2D>();
         animator.Play("Idle");
-        // The timed cycle runs even when a button is assigned, so each frame Update overrides
-        // whatever the cycle last set.
-        StartCoroutine("StartAuto");
+        // The timed cycle runs only when no button is assigned.
+        if (!buttonActive)
+            StartCoroutine("StartAuto");
     }
 
     // Update is called once per frame
     void Update()
     {
-        // While the button is pressed, Deploy runs every frame, restarting the animation and the
-        // deploy sound each frame.
+        // A press deploys the spikes once; the collider stays on while they are up.
         if (buttonActive)
         {
             enable = buttonActive.GetComponent<ButtonScript>().pressed;
-            if (enable)
+            if (enable && !col.enabled)
             {
                 canRaise = false;
                 Deploy();

@@ -45,8 +45,8 @@ public class MechanicalDoorScript : MonoBehaviour
             // alreadyOn keeps the open animation and sound from replaying each frame.
             alreadyOn = true;
             col.enabled = false;
-            openAudio.Stop();
-            closeAudio.Play();
+            closeAudio.Stop();
+            openAudio.Play();
         }
     }
 
@@ -58,8 +58,8 @@ public class MechanicalDoorScript : MonoBehaviour
             animator.Play("CloseMechanicalDoor");
             alreadyOn = false;
             col.enabled = true;
-            closeAudio.Stop();
-            openAudio.Play();
+            openAudio.Stop();
+            closeAudio.Play();
         }
     }
 

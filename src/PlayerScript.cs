@@ -92,7 +92,7 @@ public class PlayerScript : MonoBehaviour
                 jumpAudio.Play();
                 doubleJump = true;
             }
-            else if (!onGround)
+            else if (!onGround && doubleJump)
             {
                 rb2d.velocity = new Vector2(0, jumpForce);
                 smokeParticle.Play();

@@ -24,13 +24,11 @@ public class RandomPitchScript : MonoBehaviour
         audio = gameObject.GetComponent<AudioSource>();
         if (randomVolume)
             StartCoroutine("RandomVolume");
-        // If randomPitch is off, the else branch still sets a random pitch using minPitch and
-        // maxPitch.
         if (randomPitch && changeWithTime)
         {
             StartCoroutine("RandomPitch");
         }
-        else
+        else if (randomPitch)
         {
             audio.pitch = Random.Range(minPitch, maxPitch);
 

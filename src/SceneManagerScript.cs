@@ -22,10 +22,10 @@ public class SceneManagerScript : MonoBehaviour
         {
             Savelevel();
         }
-        // GetString returns an empty string for a missing key, never null, so the null checks of
-        // levelText.text here and in ContinueGame never match.
+        // GetString returns an empty string for a missing key, never null, so the null check of
+        // levelText.text in ContinueGame never matches.
         levelText.text = PlayerPrefs.GetString("Level");
-        if (levelText.text == null)
+        if (levelText.text == "")
             levelText.gameObject.SetActive(false);
         else
             levelText.gameObject.SetActive(true);

@@ -32,12 +32,12 @@ public class ShakeCameraScript : MonoBehaviour
     {
         if (shakeDuration > 0)
         {
-            getPos();
-            // Reading the position again each frame lets the offsets build on each other, so the
-            // camera drifts.
+            // Each offset is from the position read when the shake was triggered.
             transform.localPosition = initialPosition + Random.insideUnitSphere * shakeMagnitude;
 
             shakeDuration -= Time.deltaTime * dampingSpeed;
+            if (shakeDuration <= 0)
+                transform.localPosition = initialPosition;
         }
         else
         {
@@ -49,6 +49,7 @@ public class ShakeCameraScript : MonoBehaviour
     {
         // With dampingSpeed set to 1, the shake lasts about 0.1 seconds.
         shakeDuration = 0.1f;
+        getPos();
     }
 
     void getPos()

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Flamethrower that runs on a timer. A button, if set, overrides it every frame.
+/// Flamethrower that runs on a timer, or, if a button is set, while the button is pressed.
 /// </summary>
 public class flameThowerScript : MonoBehaviour
 {
@@ -26,7 +26,8 @@ public class flameThowerScript : MonoBehaviour
     private void Start()
     {
         // The coroutine is waiting on delay, so col is set before it first calls Fire.
-        StartCoroutine("StartAuto");
+        if (!buttonActive)
+            StartCoroutine("StartAuto");
         col = gameObject.GetComponent<BoxCollider2D>();
         // Starting disabled plays disableAudio once when the scene loads.
         Disable();
@@ -37,7 +38,7 @@ public class flameThowerScript : MonoBehaviour
         if (buttonActive)
         {
             enable = buttonActive.GetComponent<ButtonScript>().pressed;
-            if (enable)
+            if (enable && !col.enabled)
                 Fire();
             else if (!enable)
             {

@@ -26,7 +26,8 @@ public class spikeTrapScript : MonoBehaviour
         col = gameObject.GetComponent<BoxCollider2D>();
         // Also plays disableAudio once when the scene loads.
         Disable();
-        StartCoroutine("StartAuto");
+        if (!buttonActive)
+            StartCoroutine("StartAuto");
     }
 
     // Update is called once per frame
@@ -35,10 +36,10 @@ public class spikeTrapScript : MonoBehaviour
         if (buttonActive)
         {
             enable = buttonActive.GetComponent<ButtonScript>().pressed;
-            if (enable)
+            if (enable && !col.enabled)
             {
                 canRaise = false;
-                // Runs every frame while pressed, replaying the animation and sound each time.
+                // Deploys once per press; the collider stays on while the spikes are up.
                 Deploy();
             }
             else if (!enable)

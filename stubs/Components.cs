@@ -41,7 +41,9 @@ namespace UnityEngine
     {
         public float pitch = 1, volume = 1;
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        /// <summary>How many times Play started the sound; Play restarts one that is playing.</summary>
+        public int plays { get; private set; }
+        public void Play() { isPlaying = true; plays++; }
         public void Stop() => isPlaying = false;
     }
 

@@ -105,13 +105,17 @@ public class LevelJobsTests : SceneTest
     public void ButtonOverridesTraps()
     {
         var button = PressureButton();
-        var acid = Acid(button, 100);
-        var flame = Flame(button, 100);
-        var spikes = Trap<spikeTrapScript>(button, 100).Set("deployAudio", Audio());
-        var large = Trap<LargeSpikeTrapScript>(button, 100).Set("deployAudio", Audio());
-        Engine.Step(0.02f);
+        var acid = Acid(button);
+        var flame = Flame(button);
+        var spikes = Trap<spikeTrapScript>(button).Set("deployAudio", Audio());
+        var large = Trap<LargeSpikeTrapScript>(button).Set("deployAudio", Audio());
+        AudioSource[] sounds = { Get<AudioSource>(acid, "acidAudio"), Get<AudioSource>(flame, "fireAudio"),
+            Get<AudioSource>(spikes, "deployAudio"), Get<AudioSource>(large, "deployAudio") };
+        Engine.Run(4.1f);
+        Assert.All(sounds, sound => Assert.Equal(0, sound.plays));
         Press(button);
-        Engine.Step(0.02f);
+        Engine.Run(0.1f);
+        Assert.All(sounds, sound => Assert.Equal(1, sound.plays));
         Assert.True(On(acid) && On(flame));
         Assert.Equal("ActiveSpikes True", State(spikes));
         Assert.Equal("ActiveLargeSpikes True", State(large));
@@ -140,11 +144,11 @@ public class LevelJobsTests : SceneTest
         Press(button);
         Engine.Step(0.02f);
         Assert.Equal("OpenMechanicalDoor False", State(door));
-        Assert.True(Get<AudioSource>(door, "closeAudio").isPlaying);
+        Assert.True(Get<AudioSource>(door, "openAudio").isPlaying);
         Press(button, false);
         Engine.Step(0.02f);
         Assert.Equal("CloseMechanicalDoor True", State(door));
-        Assert.True(Get<AudioSource>(door, "openAudio").isPlaying);
+        Assert.True(Get<AudioSource>(door, "closeAudio").isPlaying);
     }
 
     [Fact]
@@ -182,6 +186,7 @@ public class LevelJobsTests : SceneTest
         ball.transform.Rotate(new Vector3(0, 0, 90));
         ball.AddComponent<MagicBallScript>().Set("speed", 5f);
         var floor = Obj("Floor", "FallGround", 3, 2);
+        floor.transform.SetParent(Obj("Floors", x: 1, y: 1).transform);
         var body = floor.AddComponent<Rigidbody2D>();
         floor.AddComponent<FallingGroudnScript>();
         Engine.Run(0.52f);
@@ -315,7 +320,6 @@ public class LevelJobsTests : SceneTest
         player.transform.position = new Vector3(0, 0.6f);
         Engine.Step(0.02f);
         Assert.True(platform.enabled);
-        player.transform.position = new Vector3(0, 0.3f);
         Input.SetButton("Down", true);
         Engine.Step(0.02f);
         Assert.False(platform.enabled);
@@ -392,17 +396,21 @@ public class LevelJobsTests : SceneTest
         {
             var audio = Audio();
             var script = audio.gameObject.AddComponent<RandomPitchScript>();
-            script.randomPitch = script.changeWithTime = script.randomVolume = changeWithTime;
+            script.randomPitch = true;
+            script.changeWithTime = script.randomVolume = changeWithTime;
             (script.timeToWaitP, script.minPitch, script.maxPitch) = (1, 2, 3);
             (script.timeToWaitV, script.minVolume, script.maxVolume) = (1, 0.2f, 0.4f);
             return audio;
         }
         AudioSource once = Randomized(false), timed = Randomized(true), site = Audio();
+        var plain = Audio();
+        plain.gameObject.AddComponent<RandomPitchScript>();
         Obj("Drips").AddComponent<ParticleAudioScript>().Set("audioSite", site.gameObject).Set("timeToWait", 1f);
         Engine.Step(0.02f);
         Assert.InRange(once.pitch, 2, 3);
         Assert.Equal(1, once.volume);
         Assert.Equal(1, timed.pitch);
+        Assert.Equal(1, plain.pitch);
         Assert.False(site.isPlaying);
         Engine.Run(1.1f);
         Assert.InRange(timed.pitch, 2, 3);

@@ -45,6 +45,12 @@ public class PlayerJobsTests : SceneTest
         Engine.Run(0.04f);
         Assert.False(feet.ground || player.doubleJump);
         Assert.Equal("OnAir", animator.state);
+        var body = Hero.GetComponent<Rigidbody2D>();
+        body.velocity = new Vector2();
+        Input.SetButton("Jump", false);
+        Input.SetButton("Jump", true);
+        Engine.Step(0.02f);
+        Assert.Equal(new Vector2(), body.velocity);
     }
 
     [Fact]
@@ -63,9 +69,7 @@ public class PlayerJobsTests : SceneTest
         Assert.Equal(new Vector3(2, 1), GameObject.Find("DeadIcon(Clone)").transform.position);
         Assert.NotEqual(Vector3.zero, camera.position);
         Engine.Run(0.1f);
-        var shaken = camera.position;
-        Engine.Run(0.1f);
-        Assert.Equal(shaken, camera.position);
+        Assert.Equal(Vector3.zero, camera.position);
     }
 
     [Fact]

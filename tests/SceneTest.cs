@@ -42,7 +42,8 @@ public abstract class SceneTest
         var button = Obj("Button").AddComponent<ButtonScript>();
         button.gameObject.AddComponent<Animator>();
         button.canPressedLots = canPressedLots;
-        return button.Set("enableAudio", button.gameObject.AddComponent<AudioSource>());
+        return button.Set("enableAudio", button.gameObject.AddComponent<AudioSource>())
+            .Set("disableAudio", button.gameObject.AddComponent<AudioSource>());
     }
 
     /// <summary>Something tagged tag entering (or leaving) the button's trigger.</summary>
