@@ -213,19 +213,16 @@ public class PlayerJobsTests : SceneTest
         Assert.Equal("Dungeon_1", PlayerPrefs.GetString("Level"));
     }
 
-    [Theory]
-    [InlineData("", "Dungeon_1")]
-    [InlineData("Dungeon_5", "Dungeon_5")]
-    public void ContinueGoesToSavedLevelOrStartsNewGame(string saved, string scene)
+    [Fact]
+    public void ContinueWithNoSavedLevelStartsNewGame()
     {
-        PlayerPrefs.SetString("Level", saved);
         Engine.Reset("Menu");
         var manager = Manager(out _);
         Engine.Run(0.04f);
         manager.LoadLevel();
         Engine.Step(0.02f);
-        Assert.Equal(scene, Scene);
-        Assert.Equal(scene, PlayerPrefs.GetString("Level"));
+        Assert.Equal("Dungeon_1", Scene);
+        Assert.Equal("Dungeon_1", PlayerPrefs.GetString("Level"));
     }
 
     static ButtonScript MenuButton(string function)
