@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 public class LevelJobsTests : SceneTest
 {
     [Fact]
-    public void Job11_PressureButton()
+    public void PressureButtonFollowsWhatStandsOnIt()
     {
         var button = PressureButton().Set("pressed", true);
         var animator = button.GetComponent<Animator>();
@@ -71,7 +71,7 @@ public class LevelJobsTests : SceneTest
     static string State(Component trap) => trap.GetComponent<Animator>().state + " " + trap.GetComponent<Collider2D>().enabled;
 
     [Fact]
-    public void Job12_TrapCycles()
+    public void TrapCycles()
     {
         var acid = Acid();
         var flame = Flame();
@@ -136,7 +136,7 @@ public class LevelJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job13_MechanicalDoorFollowsButton()
+    public void MechanicalDoorFollowsButton()
     {
         var button = PressureButton();
         var door = Door(button, 0);
@@ -173,7 +173,7 @@ public class LevelJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job14_MovingHazards()
+    public void MovingHazards()
     {
         var saw = Obj("Saw");
         saw.AddComponent<CircleCollider2D>().enabled = false;
@@ -250,7 +250,7 @@ public class LevelJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job15_BowArrowsAndShot()
+    public void BowArrowsAndShot()
     {
         Bow().enable = true;
         Engine.Run(0.9f);
@@ -307,7 +307,7 @@ public class LevelJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job16_JumpThroughPlatform()
+    public void JumpThroughPlatform()
     {
         var player = Obj("Player", "Player", 0, 1);
         var platform = Platform();
@@ -339,7 +339,7 @@ public class LevelJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job17_RatRunsToTheSewerAndGoes()
+    public void RatRunsToTheSewerAndGoes()
     {
         Sprite[] sprites = { new Sprite(), new Sprite() };
         var player = Obj("Player", "Player", 10, 0);
@@ -367,7 +367,7 @@ public class LevelJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job18_LightsAndRenderingHelpers()
+    public void LightsAndRenderingHelpers()
     {
         Color[] colors = { new Color(1, 0, 0), new Color(0, 0, 1) };
         var lamp = Obj("Lamp");
@@ -390,7 +390,7 @@ public class LevelJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job19_AudioHelpers()
+    public void AudioHelpers()
     {
         AudioSource Randomized(bool changeWithTime)
         {
@@ -430,7 +430,7 @@ public class LevelJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job20_ScriptHelpers()
+    public void ScriptHelpers()
     {
         var host = Obj("Host");
         var script = host.AddComponent<DoorScript>();

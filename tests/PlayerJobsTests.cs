@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 public class PlayerJobsTests : SceneTest
 {
     [Fact]
-    public void Job1_RunAndJump()
+    public void RunAndJump()
     {
         Spawn();
         Engine.Run(0.1f);
@@ -54,7 +54,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job2_EnemyContactKillsAndCountsDeaths()
+    public void EnemyContactKillsAndCountsDeaths()
     {
         PlayerPrefs.SetInt("Deaths", 41);
         Spawn(2, 1);
@@ -103,7 +103,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job3_SpawnRespawnAndTorch()
+    public void SpawnRespawnAndTorch()
     {
         var spawn = Spawn(2, 1);
         var torch = Obj("Torch").AddComponent<PlayerTorch>();
@@ -140,7 +140,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job4_CheckPoint()
+    public void CheckPointMovesSpawnAndShowsItsObjects()
     {
         var spawn = Spawn();
         var shown = Obj("Torches");
@@ -188,7 +188,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job5_SavingNewGameAndDoors()
+    public void SavingNewGameAndDoors()
     {
         Engine.Reset("Dungeon_3");
         var manager = Manager(out var levelText, "Dungeon_4");
@@ -233,7 +233,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job6_MenuShowsCountsAndContinues()
+    public void MenuShowsCountsAndContinues()
     {
         PlayerPrefs.SetInt("EasterEggs", 3);
         PlayerPrefs.SetInt("Deaths", 42);
@@ -287,7 +287,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job7_PauseResumeSuicideMenuRestart()
+    public void PauseResumeSuicideMenuRestart()
     {
         Engine.Reset("Dungeon_2");
         Spawn();
@@ -356,7 +356,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job8_EasterEggsCounterAndEndScene()
+    public void EasterEggsCounterAndEndScene()
     {
         PlayerPrefs.SetInt("Egg2", -1);
         Manager(out _);
@@ -409,7 +409,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job9_EndTriggers()
+    public void EndTriggers()
     {
         PlayerPrefs.SetInt("EasterEggs", 10);
         var end = Obj("EndTrigger").AddComponent<EndTriggerScript>();
@@ -446,7 +446,7 @@ public class PlayerJobsTests : SceneTest
     }
 
     [Fact]
-    public void Job10_IntroTutorialCredits()
+    public void IntroTutorialCredits()
     {
         Engine.Reset("Intro");
         Obj("Intro").AddComponent<IntroScript>();
