@@ -34,8 +34,8 @@ public class PlayerSpawnScript : MonoBehaviour
     void CheckForPlayer()
     {
         
-        // Runs every frame while no player exists, so one coroutine starts per frame; the check at
-        // 456 lets only the first one spawn.
+        // Runs every frame while no player exists, so one coroutine starts per frame; the check in
+        // SpawnPlayer lets only the first one spawn.
         if(GameObject.FindGameObjectWithTag("Player") == null)
         {
             StartCoroutine(SpawnPlayer());
