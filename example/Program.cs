@@ -61,18 +61,18 @@ Console.WriteLine($"Landed: on ground {detector.ground}, animation {hero.GetComp
 
 Input.SetButton("Right", true);
 while (hero.transform.position.x <= checkPoint.transform.position.x + 2)
-    Engine.Step(0.02f);
+    Engine.Step(Engine.FixedStep);
 Input.SetButton("Right", false);
 Console.WriteLine($"Held Right past the checkpoint: player at {hero.transform.position}, animation {hero.GetComponent<Animator>().state}, " +
     $"spawn moved to {spawn.transform.position}, checkpoint text shown {checkPointText.activeSelf}");
 
 Input.SetButton("Jump", true);
-Engine.Step(0.02f);
+Engine.Step(Engine.FixedStep);
 Input.SetButton("Jump", false);
 Console.WriteLine($"Jumped: velocity {hero.GetComponent<Rigidbody2D>().velocity}, double jump ready {hero.GetComponent<PlayerScript>().doubleJump}");
 
 hero.SendMessage("OnTriggerEnter2D", spikes);
-Engine.Step(0.02f);
+Engine.Step(Engine.FixedStep);
 Console.WriteLine($"Touched the spikes: player gone {hero == null}, blood at {GameObject.Find("Blood(Clone)").transform.position}, " +
     $"\"Deaths\" now {PlayerPrefs.GetInt("Deaths")}");
 
@@ -81,5 +81,5 @@ hero = GameObject.FindGameObjectWithTag("Player");
 Console.WriteLine($"Respawned {hero.name} at {hero.transform.position}; the camera follows it {virtualCamera.Follow == hero.transform}");
 
 door.SendMessage("OnTriggerEnter2D", hero.GetComponent<Collider2D>());
-Engine.Step(0.02f);
+Engine.Step(Engine.FixedStep);
 Console.WriteLine($"Walked into the door: active scene now {SceneManager.GetActiveScene().name}");

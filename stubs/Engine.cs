@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        const float FixedStep = 0.02f;
+        public const float FixedStep = 0.02f;
         internal const double Slack = 1e-4;
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -52,7 +52,7 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>Frames of 0.02 s for that long, stopping once Application.Quit was called.</summary>
+        /// <summary>Frames of FixedStep for that long, stopping once Application.Quit was called.</summary>
         public static void Run(float seconds)
         {
             for (int i = (int)Math.Round(seconds / FixedStep); i > 0 && !Application.quitRequested; i--)

@@ -13,15 +13,15 @@ public class LevelJobsTests : SceneTest
     {
         var button = PressureButton().Set("pressed", true);
         var animator = button.GetComponent<Animator>();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.False(button.pressed);
         Assert.Equal("NoPressed", animator.state);
         Press(button);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(button.pressed && button.GetComponent<AudioSource>().isPlaying);
         Assert.Equal("Pressed", animator.state);
         Press(button, false);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.False(button.pressed);
         Assert.Equal("NoPressed", animator.state);
     }
@@ -30,12 +30,12 @@ public class LevelJobsTests : SceneTest
     public void ButtonIgnoresEnemiesAndSingleUseStaysPressed()
     {
         var button = PressureButton(false);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Press(button, tag: "Enemy");
         Assert.False(button.pressed);
         Press(button);
         Press(button, false);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(button.pressed);
     }
 
@@ -120,7 +120,7 @@ public class LevelJobsTests : SceneTest
         Assert.Equal("ActiveSpikes True", State(spikes));
         Assert.Equal("ActiveLargeSpikes True", State(large));
         Press(button, false);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.False(On(acid) || On(flame));
         Assert.Equal("NoPressed False", State(spikes));
         Assert.Equal("NoPressed False", State(large));
@@ -140,13 +140,13 @@ public class LevelJobsTests : SceneTest
     {
         var button = PressureButton();
         var door = Door(button, 0);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Press(button);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("OpenMechanicalDoor False", State(door));
         Assert.True(Get<AudioSource>(door, "openAudio").isPlaying);
         Press(button, false);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("CloseMechanicalDoor True", State(door));
         Assert.True(Get<AudioSource>(door, "closeAudio").isPlaying);
     }
@@ -156,15 +156,15 @@ public class LevelJobsTests : SceneTest
     {
         var button = PressureButton();
         var door = Door(button, 1);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Press(button);
         Engine.Run(2);
         Assert.Equal("OpenMechanicalDoor False", State(door));
 
         door = Door(button = PressureButton(), 1);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Press(button);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Press(button, false);
         Engine.Run(0.9f);
         Assert.Equal("OpenMechanicalDoor False", State(door));
@@ -273,9 +273,9 @@ public class LevelJobsTests : SceneTest
         Assert.True(arrow == null);
 
         Obj("Shooter", x: 3, y: 2).AddComponent<ShotScript>().Set("fireball", Engine.Prefab("Fireball"));
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Input.Click(0);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal(new Vector3(3, 2), GameObject.Find("Fireball(Clone)").transform.position);
     }
 
@@ -312,16 +312,16 @@ public class LevelJobsTests : SceneTest
         var player = Obj("Player", "Player", 0, 1);
         var platform = Platform();
         platform.enabled = false;
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(platform.enabled);
         player.transform.position = new Vector3(0, -0.1f);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.False(platform.enabled);
         player.transform.position = new Vector3(0, 0.6f);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(platform.enabled);
         Input.SetButton("Down", true);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.False(platform.enabled);
     }
 
@@ -330,11 +330,11 @@ public class LevelJobsTests : SceneTest
     {
         var player = Obj("Player", "Player", 0, 0.4f);
         var platform = Platform();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(platform.enabled);
         platform.enabled = false;
         player.transform.position = new Vector3(0, 0.1f);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.False(platform.enabled);
     }
 
@@ -355,7 +355,7 @@ public class LevelJobsTests : SceneTest
         Assert.Equal(Vector3.zero, rat.transform.position);
 
         player.transform.position = new Vector3(2.5f, 0);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(squeak.isPlaying);
         Engine.Run(2.1f);
         Assert.Equal(new Vector3(2, 0), rat.transform.position);
@@ -379,7 +379,7 @@ public class LevelJobsTests : SceneTest
         water.gameObject.AddComponent<SetRenderQueue>().Set("m_queues", new[] { 3000, 3100 });
         var path = Obj("Path");
         path.AddComponent<PathScript>();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Contains(light.color, colors);
         Assert.Equal(new[] { 3000, 3100, 0 }, water.materials.Select(m => m.renderQueue));
         Assert.False(path.activeSelf);
@@ -406,7 +406,7 @@ public class LevelJobsTests : SceneTest
         var plain = Audio();
         plain.gameObject.AddComponent<RandomPitchScript>();
         Obj("Drips").AddComponent<ParticleAudioScript>().Set("audioSite", site.gameObject).Set("timeToWait", 1f);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.InRange(once.pitch, 2, 3);
         Assert.Equal(1, once.volume);
         Assert.Equal(1, timed.pitch);

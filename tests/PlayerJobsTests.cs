@@ -34,7 +34,7 @@ public class PlayerJobsTests : SceneTest
         Assert.True(Hero.GetComponent<SpriteRenderer>().flipX);
 
         Input.SetButton("Jump", true);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         var player = Hero.GetComponent<PlayerScript>();
         Assert.Equal(new Vector2(0, 8), Hero.GetComponent<Rigidbody2D>().velocity);
         Assert.True(player.doubleJump && Hero.GetComponent<AudioSource>().isPlaying);
@@ -49,7 +49,7 @@ public class PlayerJobsTests : SceneTest
         body.velocity = new Vector2();
         Input.SetButton("Jump", false);
         Input.SetButton("Jump", true);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal(new Vector2(), body.velocity);
     }
 
@@ -62,7 +62,7 @@ public class PlayerJobsTests : SceneTest
         var player = Hero;
         var camera = GameObject.FindGameObjectWithTag("MainCamera").transform;
         player.SendMessage("OnCollisionEnter2D", new Collision2D(Obj("Spikes", "Enemy")));
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(player == null);
         Assert.Equal(42, PlayerPrefs.GetInt("Deaths"));
         Assert.Equal(new Vector3(2, 1), GameObject.Find("Blood(Clone)").transform.position);
@@ -83,7 +83,7 @@ public class PlayerJobsTests : SceneTest
         Hero.SendMessage("OnCollisionEnter2D", new Collision2D(Obj("Rock")));
         Hero.SendMessage("OnParticleCollision", Obj("Smoke"));
         acid.gameObject.SendMessage("OnParticleCollision", Obj("Rat"));
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(Hero != null);
         Action<GameObject>[] kills =
         {
@@ -120,7 +120,7 @@ public class PlayerJobsTests : SceneTest
         Assert.Null(Hero);
         Engine.Run(0.2f);
         Assert.Equal(1, Count("Player(Clone)"));
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal(new Vector3(5, 5), Hero.transform.position);
         Assert.Equal(Hero.transform, follow.Follow);
         Assert.Equal(new Vector3(5, 5), torch.transform.position);
@@ -153,7 +153,7 @@ public class PlayerJobsTests : SceneTest
         Assert.Equal(Vector3.zero, spawn.transform.position);
 
         Hero.transform.position = new Vector3(11, 0.5f);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal(new Vector3(11, -0.5f), spawn.transform.position);
         Assert.False(checkPoint.GetComponent<Collider2D>().isTrigger);
         Assert.True(text.activeSelf && shown.activeSelf && gone == null);
@@ -200,7 +200,7 @@ public class PlayerJobsTests : SceneTest
         manager.AddEasterEgg();
         Assert.Equal(2, PlayerPrefs.GetInt("EasterEggs"));
         door.gameObject.SendMessage("OnTriggerEnter2D", Box("Player", "Player"));
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Dungeon_4", Scene);
 
         Engine.Reset("Menu");
@@ -208,7 +208,7 @@ public class PlayerJobsTests : SceneTest
         Engine.Run(0.04f);
         Assert.Equal("Dungeon_3", levelText.text);
         manager.NewGame();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Dungeon_1", Scene);
         Assert.Equal("Dungeon_1", PlayerPrefs.GetString("Level"));
     }
@@ -220,7 +220,7 @@ public class PlayerJobsTests : SceneTest
         var manager = Manager(out _);
         Engine.Run(0.04f);
         manager.LoadLevel();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Dungeon_1", Scene);
         Assert.Equal("Dungeon_1", PlayerPrefs.GetString("Level"));
     }
@@ -254,7 +254,7 @@ public class PlayerJobsTests : SceneTest
         Assert.Equal("Version: 1.0", version.text);
 
         Press(button);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Dungeon_2", Scene);
         Assert.Equal(new Vector3(7, 1), spawn.transform.position);
     }
@@ -271,7 +271,7 @@ public class PlayerJobsTests : SceneTest
         var button = MenuButton(function);
         Engine.Run(0.04f);
         Press(button);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal(scene, Scene);
         Assert.Equal(quits, Application.quitRequested);
     }
@@ -299,7 +299,7 @@ public class PlayerJobsTests : SceneTest
 
         pause.Pause();
         Input.SetButton("Down", true);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(canvas.activeSelf && PauseScript.pause && platform.enabled);
         Assert.Equal(0, Time.timeScale);
         pause.Resume();
@@ -310,20 +310,20 @@ public class PlayerJobsTests : SceneTest
         pause.Pause();
         var player = Hero;
         pause.Suicide();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.True(player == null && !canvas.activeSelf && !PauseScript.pause && Time.timeScale == 1);
 
         pause.Pause();
         pause.Menu();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Menu", Scene);
         Assert.True(!PauseScript.pause && Time.timeScale == 1);
 
         pause = Pause(out _);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         pause.Pause();
         pause.Restart();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Menu", Scene);
         Assert.True(pause == null && Time.timeScale == 1);
     }
@@ -335,7 +335,7 @@ public class PlayerJobsTests : SceneTest
         var roll = Obj("Roll").AddComponent<RollPlatformScript>().Set("rollSpeed", 90f);
         var site = Obj("Site").AddComponent<AudioSource>();
         Obj("Drips").AddComponent<ParticleAudioScript>().Set("audioSite", site.gameObject).Set("timeToWait", 0.5f);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         pause.Pause();
         Engine.Run(1);
         Assert.Equal(358.2f, roll.transform.eulerAngles.z, 2);
@@ -377,16 +377,16 @@ public class PlayerJobsTests : SceneTest
         Assert.True(egg == null && fireWorks != null);
 
         var end = Obj("End").AddComponent<EndSceneManager>().Set("SceneToGo", "Extra");
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.False(Cursor.visible);
         end.AddEasterEgg();
         Assert.Equal(2, PlayerPrefs.GetInt("EasterEggs"));
         end.GoToScene();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Extra", Scene);
         end = Obj("End").AddComponent<EndSceneManager>();
         end.Credits();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Credits", Scene);
 
         Engine.Reset("Extra");
@@ -413,13 +413,13 @@ public class PlayerJobsTests : SceneTest
     {
         PlayerPrefs.SetInt("EasterEggs", 10);
         var end = Obj("EndTrigger").AddComponent<EndTriggerScript>();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         end.gameObject.SendMessage("OnTriggerEnter2D", Box("Player", "Player"));
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("Extra", Scene);
 
         var trigger = EndSceneTrigger(true, out var music);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         trigger.gameObject.SendMessage("OnTriggerEnter2D", Box("Player", "Player"));
         Assert.True(music.enabled);
         Engine.Run(1.9f);
@@ -434,14 +434,14 @@ public class PlayerJobsTests : SceneTest
         PlayerPrefs.SetInt("EasterEggs", 9);
         var end = Obj("EndTrigger").AddComponent<EndTriggerScript>();
         var trigger = EndSceneTrigger(false, out var music);
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         end.gameObject.SendMessage("OnTriggerEnter2D", Box("Crate"));
         trigger.gameObject.SendMessage("OnTriggerEnter2D", Box("Player", "Player"));
         Engine.Run(3);
         Assert.True(music.enabled);
         Assert.Equal("Dungeon_1", Scene);
         end.gameObject.SendMessage("OnTriggerEnter2D", Box("Player", "Player"));
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal("End", Scene);
     }
 
@@ -479,10 +479,10 @@ public class PlayerJobsTests : SceneTest
             Obj(scene).AddComponent<IntroScript>();
         else
             Obj(scene).AddComponent<GameCreditsScript>();
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal(scene, Scene);
         Input.touchCount = 1;
-        Engine.Step(0.02f);
+        Engine.Step(Engine.FixedStep);
         Assert.Equal(next, Scene);
     }
 
