@@ -41,22 +41,22 @@ public class LevelJobsTests : SceneTest
 
     static AudioSource Audio() => Obj("Audio").AddComponent<AudioSource>();
 
-    static T Trap<T>(ButtonScript button = null, float delay = 1) where T : MonoBehaviour
+    static T Trap<T>(ButtonScript button = null) where T : MonoBehaviour
     {
         var trap = Obj(typeof(T).Name);
         trap.AddComponent<Animator>();
         trap.AddComponent<BoxCollider2D>();
-        var script = trap.AddComponent<T>().Set("delay", delay).Set("timeToStart", 1f).Set("timeToDisable", 2f)
+        var script = trap.AddComponent<T>().Set("delay", 1f).Set("timeToStart", 1f).Set("timeToDisable", 2f)
             .Set("disableAudio", Audio());
         return button == null ? script : script.Set("buttonActive", button.gameObject);
     }
 
-    static AcidTrapScript Acid(ButtonScript button = null, float delay = 1) =>
-        Trap<AcidTrapScript>(button, delay).Set("acid", Obj("Acid").AddComponent<ParticleSystem>().gameObject)
+    static AcidTrapScript Acid(ButtonScript button = null) =>
+        Trap<AcidTrapScript>(button).Set("acid", Obj("Acid").AddComponent<ParticleSystem>().gameObject)
             .Set("acidLight", Obj("Light")).Set("acidAudio", Audio());
 
-    static flameThowerScript Flame(ButtonScript button = null, float delay = 1) =>
-        Trap<flameThowerScript>(button, delay).Set("fire", Obj("Fire").AddComponent<ParticleSystem>().gameObject)
+    static flameThowerScript Flame(ButtonScript button = null) =>
+        Trap<flameThowerScript>(button).Set("fire", Obj("Fire").AddComponent<ParticleSystem>().gameObject)
             .Set("lightFire", Obj("Light")).Set("fireAudio", Audio());
 
     static T Get<T>(Component c, string field) where T : class =>
